@@ -1,0 +1,123 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using GrExt;
+using Xunit;
+
+public class GextTests
+{
+    private static Bitmap Kresli(Action<Graphics> kreslenie)
+    {
+        Bitmap bmp = new Bitmap(30, 30);
+        using (Graphics g = Graphics.FromImage(bmp))
+            kreslenie(g);
+        return bmp;
+    }
+
+    private static bool Je(Bitmap bmp, int x, int y, Color kol) => bmp.GetPixel(x, y).ToArgb() == kol.ToArgb();
+
+    private static bool Nastaveny(Bitmap bmp, int x, int y) => bmp.GetPixel(x, y).A != 0;
+
+    // Konkávny polygón s výrezom zdola: vrchol výrezu je (10,8).
+    private static Hrana[] NakresliPolygon(Graphics g)
+    {
+        string subor = Path.GetTempFileName();
+        File.WriteAllText(subor, "5\n2 2 18 2\n18 2 18 18\n18 18 10 8\n10 8 2 18\n2 18 2 2\n");
+        try { return g.GEDrawPoly(subor, Color.Red); }
+        finally { File.Delete(subor); }
+    }
+
+    [Fact]
+    public void GEKresliKriz_ObeUhlopriecky()
+    {
+        using (Bitmap bmp = Kresli(g => g.GEKresliKriz(10, 10, 5)))
+            for (int i = -5; i <= 5; i++)
+            {
+                Assert.True(Je(bmp, 10 + i, 10 + i, Color.Black));
+                Assert.True(Je(bmp, 10 + i, 10 - i, Color.Black));
+            }
+    }
+
+    [Fact]
+    public void GEKresliKruch_BodyNaOsiach()
+    {
+        using (Bitmap bmp = Kresli(g => g.GEKresliKruch(15, 15, 8, Color.Red)))
+        {
+            Assert.True(Je(bmp, 23, 15, Color.Red));
+            Assert.True(Je(bmp, 7, 15, Color.Red));
+            Assert.True(Je(bmp, 15, 23, Color.Red));
+            Assert.True(Je(bmp, 15, 7, Color.Red));
+            Assert.False(Nastaveny(bmp, 15, 15));
+        }
+    }
+
+    [Fact]
+    public void GEDrawPoly_KresliAVratiUsporiadaneHrany()
+    {
+        Hrana[] hrany = null;
+        using (Bitmap bmp = Kresli(g => hrany = NakresliPolygon(g)))
+        {
+            Assert.True(Je(bmp, 10, 2, Color.Red));
+            Assert.True(Je(bmp, 18, 10, Color.Red));
+            Assert.True(Je(bmp, 10, 8, Color.Red));
+            Assert.False(Nastaveny(bmp, 10, 5));
+        }
+        Assert.Equal(new[] { "2 18 2 2", "2 18 10 8", "18 18 10 8", "18 18 18 2", "2 2 18 2" },
+            hrany.Select(h => h.x1 + " " + h.y1 + " " + h.x2 + " " + h.y2));
+
+        string zly = Path.GetTempFileName();
+        File.WriteAllText(zly, "hrany\n1 2 3 4\n");
+        try
+        {
+            Exception e = Assert.Throws<Exception>(() => Kresli(g => g.GEDrawPoly(zly, Color.Red)));
+            Assert.Equal("Nepodporovaný typ súboru", e.Message);
+        }
+        finally { File.Delete(zly); }
+    }
+
+    [Fact]
+    public void GEScanlineFillPoly_VyplniVnutroOkremVyrezu()
+    {
+        using (Bitmap bmp = Kresli(g => g.GEScanlineFillPoly(Color.Red, NakresliPolygon(g))))
+        {
+            Assert.True(Je(bmp, 10, 4, Color.Red));
+            Assert.True(Je(bmp, 3, 15, Color.Red));
+            Assert.True(Je(bmp, 17, 15, Color.Red));
+            Assert.False(Nastaveny(bmp, 10, 15));
+            Assert.False(Nastaveny(bmp, 25, 10));
+            Assert.True(Je(bmp, 2, 10, Color.Black));
+            Assert.True(Je(bmp, 18, 10, Color.Black));
+            Assert.True(Je(bmp, 10, 8, Color.Black));
+        }
+
+        Exception e = Assert.Throws<Exception>(() => Kresli(g => g.GEScanlineFillPoly(Color.Red, NakresliPolygon(g).Skip(1).ToArray())));
+        Assert.Equal("Hrany neboli usporiadané alebo netvoria polygón", e.Message);
+    }
+
+    [Fact]
+    public void GEBezier_GECoons_ZaciatokStredKoniec()
+    {
+        // Bézier v t = 0,5: 0,25·(2,2) + 0,5·(10,26) + 0,25·(26,2) = (12,14).
+        using (Bitmap bmp = Kresli(g => g.GEBezier(new[] { new Point(2, 2), new Point(10, 26), new Point(26, 2) }, Color.Red)))
+        {
+            Assert.True(Je(bmp, 2, 2, Color.Red));
+            Assert.True(Je(bmp, 12, 14, Color.Red));
+        }
+        // Coons v strede (k = 0 úseku s bodmi p0, p1, p2): (p0 + 4·p1 + p2) / 6 = (14,18).
+        using (Bitmap bmp = Kresli(g => g.GECoons(new[] { new Point(2, 2), new Point(14, 26), new Point(26, 2) }, Color.Red)))
+        {
+            Assert.True(Je(bmp, 2, 2, Color.Red));
+            Assert.True(Je(bmp, 14, 18, Color.Red));
+            Assert.True(Je(bmp, 26, 2, Color.Red));
+        }
+    }
+
+    [Fact]
+    public void Verzia_DatumZostavenia_AssemblyTitle()
+    {
+        DateTime d = File.GetLastWriteTime(typeof(Gext).Assembly.Location);
+        Assert.EndsWith(" " + d.Day + "." + d.Month + "." + d.Year + ")", Gext.verzia);
+        Assert.Equal("GrExt", Gext.AssemblyTitle);
+    }
+}
