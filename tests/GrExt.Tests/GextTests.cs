@@ -39,6 +39,34 @@ public class GextTests
             }
     }
 
+    [Theory]
+    [InlineData(2, 5, 12, 5)]
+    [InlineData(12, 5, 2, 5)]
+    [InlineData(5, 2, 5, 12)]
+    [InlineData(5, 12, 5, 2)]
+    [InlineData(2, 2, 10, 10)]
+    [InlineData(10, 10, 2, 2)]
+    [InlineData(2, 10, 10, 2)]
+    [InlineData(10, 2, 2, 10)]
+    [InlineData(2, 4, 12, 8)]
+    [InlineData(12, 6, 2, 10)]
+    [InlineData(4, 2, 8, 12)]
+    [InlineData(2, 12, 6, 2)]
+    [InlineData(7, 7, 7, 7)]
+    public void GEKresliUsecku_KazdyPixelOdKoncaPoKoniec(int x1, int y1, int x2, int y2)
+    {
+        using (Bitmap bmp = Kresli(g => g.GEKresliUsecku(x1, y1, x2, y2, Color.Red)))
+        {
+            Assert.True(Je(bmp, x1, y1, Color.Red));
+            Assert.True(Je(bmp, x2, y2, Color.Red));
+            int pocet = 0;
+            for (int y = 0; y < bmp.Height; y++)
+                for (int x = 0; x < bmp.Width; x++)
+                    if (Nastaveny(bmp, x, y)) pocet++;
+            Assert.Equal(Math.Max(Math.Abs(x2 - x1), Math.Abs(y2 - y1)) + 1, pocet);
+        }
+    }
+
     [Fact]
     public void GEKresliKruch_BodyNaOsiach()
     {

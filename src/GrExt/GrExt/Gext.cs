@@ -147,7 +147,7 @@ namespace GrExt
             int dy = y2 - y1;
             float k = (float)dy / (float)dx;
             SolidBrush det = new SolidBrush(kol);
-            if (dx < 0 && dy < 0)
+            if (dx < 0 && dy <= 0)
             {
                 t = x1;
                 x1 = x2;
@@ -166,7 +166,7 @@ namespace GrExt
             y = y1;
             g.FillRectangle(det, x, y, 1, 1);
 
-            if (k < 1 && k > 0)
+            if (k <= 1 && k >= 0)
             {
                 while (x < x2)
                 {
@@ -207,7 +207,7 @@ namespace GrExt
                     g.FillRectangle(det, x, y, 1, 1);
                 }
             }
-            if (k > -1 && k < 0)
+            if (k >= -1 && k < 0)
             {
                 if (dx < 0 && dy > 0)
                 {
@@ -221,6 +221,7 @@ namespace GrExt
                     dy = y2 - y1;
                     x = x1;
                     y = y1;
+                    g.FillRectangle(det, x, y, 1, 1);
                 }
                 dy = Math.Abs(dy);
                 a = 2 * dy;
@@ -244,7 +245,7 @@ namespace GrExt
             }
             if (k < -1)
             {
-                if (dx > 0 && dy < 0)
+                if (dx >= 0 && dy < 0)
                 {
                     t = x1;
                     x1 = x2;
@@ -256,6 +257,7 @@ namespace GrExt
                     dy = y2 - y1;
                     x = x1;
                     y = y1;
+                    g.FillRectangle(det, x, y, 1, 1);
                 }
                 dx = Math.Abs(dx);
                 a = 2 * dx;
