@@ -19,11 +19,11 @@ public class GextTests
 
     private static bool Nastaveny(Bitmap bmp, int x, int y) => bmp.GetPixel(x, y).A != 0;
 
-    // Konkávny polygón s výrezom zdola: vrchol výrezu je (10,8).
-    private static Hrana[] NakresliPolygon(Graphics g)
+    // Predvolene konkávny polygón s výrezom zdola: vrchol výrezu je (10,8).
+    private static Hrana[] NakresliPolygon(Graphics g, string obsah = "5\n2 2 18 2\n18 2 18 18\n18 18 10 8\n10 8 2 18\n2 18 2 2\n")
     {
         string subor = Path.GetTempFileName();
-        File.WriteAllText(subor, "5\n2 2 18 2\n18 2 18 18\n18 18 10 8\n10 8 2 18\n2 18 2 2\n");
+        File.WriteAllText(subor, obsah);
         try { return g.GEDrawPoly(subor, Color.Red); }
         finally { File.Delete(subor); }
     }
@@ -94,14 +94,8 @@ public class GextTests
         Assert.Equal(new[] { "2 18 2 2", "2 18 10 8", "18 18 10 8", "18 18 18 2", "2 2 18 2" },
             hrany.Select(h => h.x1 + " " + h.y1 + " " + h.x2 + " " + h.y2));
 
-        string zly = Path.GetTempFileName();
-        File.WriteAllText(zly, "hrany\n1 2 3 4\n");
-        try
-        {
-            Exception e = Assert.Throws<Exception>(() => Kresli(g => g.GEDrawPoly(zly, Color.Red)));
-            Assert.Equal("Nepodporovaný typ súboru", e.Message);
-        }
-        finally { File.Delete(zly); }
+        Exception e = Assert.Throws<Exception>(() => Kresli(g => NakresliPolygon(g, "hrany\n1 2 3 4\n")));
+        Assert.Equal("Nepodporovaný typ súboru", e.Message);
     }
 
     [Fact]
