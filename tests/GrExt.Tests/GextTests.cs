@@ -113,6 +113,14 @@ public class GextTests
             Assert.True(Je(bmp, 10, 8, Color.Black));
         }
 
+        // Štrbina medzi hranami (5,10)-(15,11) a (6,9)-(22,11): v riadku 11 zostane prázdna.
+        using (Bitmap bmp = Kresli(g => g.GEScanlineFillPoly(Color.Red, NakresliPolygon(g,
+            "10\n2 2 28 2\n28 2 28 28\n28 28 22 28\n22 28 22 11\n22 11 6 9\n6 9 5 10\n5 10 15 11\n15 11 15 28\n15 28 2 28\n2 28 2 2\n"))))
+        {
+            Assert.False(Nastaveny(bmp, 16, 11));
+            Assert.True(Je(bmp, 25, 11, Color.Red));
+        }
+
         Exception e = Assert.Throws<Exception>(() => Kresli(g => g.GEScanlineFillPoly(Color.Red, NakresliPolygon(g).Skip(1).ToArray())));
         Assert.Equal("Hrany neboli usporiadané alebo netvoria polygón", e.Message);
     }

@@ -80,7 +80,12 @@ namespace GrExt
                             aktualne[j].isused = false;
                             aktualne.RemoveAt(j);
                         }
+                        else
+                        {
+                            aktualne[j].x = aktualne[j].w * i - aktualne[j].w * aktualne[j].y1 + aktualne[j].x1;
+                        }
                     }
+                    aktualne.Sort(CompareByX);
                     for (j = 0; j < aktualne.Count; j += 2)
                     {
                         aktualne[j].x = aktualne[j].w * i - aktualne[j].w * aktualne[j].y1 + aktualne[j].x1;
