@@ -33,8 +33,8 @@ namespace GrExt
         {
             try
             {
-                #region Skraitene hrany
-                List<Hrana> akt = new List<Hrana>();
+                #region Skratene hrany
+                List<Hrana> skratene = new List<Hrana>();
                 Hrana[] hrany1;
                 List<Hrana> aktualne = new List<Hrana>();
                 Pen pero = new Pen(kol);
@@ -47,7 +47,7 @@ namespace GrExt
                     if ((1 / (jedna.w)) != 0)
                     {
                         jedna.isused = false;
-                        akt.Add(jedna);
+                        skratene.Add(jedna);
                         if (jedna.y1 > max_y)
                         {
                             max_y = jedna.y1;
@@ -58,7 +58,7 @@ namespace GrExt
                         }
                     }
                 }
-                hrany1 = akt.ToArray();
+                hrany1 = skratene.ToArray();
                 #endregion
                 int i, j;
                 for (i = min_y; i < max_y; i++)
@@ -151,7 +151,7 @@ namespace GrExt
             int dx = x2 - x1;
             int dy = y2 - y1;
             float k = (float)dy / (float)dx;
-            SolidBrush det = new SolidBrush(kol);
+            SolidBrush stetec = new SolidBrush(kol);
             if (dx < 0 && dy <= 0)
             {
                 t = x1;
@@ -169,7 +169,7 @@ namespace GrExt
 
             x = x1;
             y = y1;
-            g.FillRectangle(det, x, y, 1, 1);
+            g.FillRectangle(stetec, x, y, 1, 1);
 
             if (k <= 1 && k >= 0)
             {
@@ -186,7 +186,7 @@ namespace GrExt
                         c += a;
                     }
 
-                    g.FillRectangle(det, x, y, 1, 1);
+                    g.FillRectangle(stetec, x, y, 1, 1);
 
                 }
             }
@@ -209,7 +209,7 @@ namespace GrExt
                         c += a;
                     }
 
-                    g.FillRectangle(det, x, y, 1, 1);
+                    g.FillRectangle(stetec, x, y, 1, 1);
                 }
             }
             if (k >= -1 && k < 0)
@@ -226,7 +226,7 @@ namespace GrExt
                     dy = y2 - y1;
                     x = x1;
                     y = y1;
-                    g.FillRectangle(det, x, y, 1, 1);
+                    g.FillRectangle(stetec, x, y, 1, 1);
                 }
                 dy = Math.Abs(dy);
                 a = 2 * dy;
@@ -245,7 +245,7 @@ namespace GrExt
                     {
                         c += a;
                     }
-                    g.FillRectangle(det, x, y, 1, 1);
+                    g.FillRectangle(stetec, x, y, 1, 1);
                 }
             }
             if (k < -1)
@@ -262,7 +262,7 @@ namespace GrExt
                     dy = y2 - y1;
                     x = x1;
                     y = y1;
-                    g.FillRectangle(det, x, y, 1, 1);
+                    g.FillRectangle(stetec, x, y, 1, 1);
                 }
                 dx = Math.Abs(dx);
                 a = 2 * dx;
@@ -280,7 +280,7 @@ namespace GrExt
                     {
                         c += a;
                     }
-                    g.FillRectangle(det, x, y, 1, 1);
+                    g.FillRectangle(stetec, x, y, 1, 1);
                 }
             }
 
@@ -290,7 +290,7 @@ namespace GrExt
         public static void GEKresliKruch(this Graphics g, int x0, int y0, int radius, Color kol)
         {
             int d, x, y, vi, ni, ne;
-            SolidBrush det = new SolidBrush(kol);
+            SolidBrush stetec = new SolidBrush(kol);
 
             d = 5 - 4 * radius;
             x = 0;
@@ -299,14 +299,14 @@ namespace GrExt
 
             vi = 12;
 
-            g.FillRectangle(det, x + x0, y + y0, 1, 1);
-            g.FillRectangle(det, y + x0, x + y0, 1, 1);
-            g.FillRectangle(det, y + x0, -x + y0, 1, 1);
-            g.FillRectangle(det, x + x0, -y + y0, 1, 1);
-            g.FillRectangle(det, -x + x0, -y + y0, 1, 1);
-            g.FillRectangle(det, -y + x0, -x + y0, 1, 1);
-            g.FillRectangle(det, -y + x0, x + y0, 1, 1);
-            g.FillRectangle(det, -x + x0, y + y0, 1, 1);
+            g.FillRectangle(stetec, x + x0, y + y0, 1, 1);
+            g.FillRectangle(stetec, y + x0, x + y0, 1, 1);
+            g.FillRectangle(stetec, y + x0, -x + y0, 1, 1);
+            g.FillRectangle(stetec, x + x0, -y + y0, 1, 1);
+            g.FillRectangle(stetec, -x + x0, -y + y0, 1, 1);
+            g.FillRectangle(stetec, -y + x0, -x + y0, 1, 1);
+            g.FillRectangle(stetec, -y + x0, x + y0, 1, 1);
+            g.FillRectangle(stetec, -x + x0, y + y0, 1, 1);
 
             while (x <= y)
             {
@@ -322,14 +322,14 @@ namespace GrExt
                 {
                     d += vi;
                 }
-                g.FillRectangle(det, x + x0, y + y0, 1, 1);
-                g.FillRectangle(det, y + x0, x + y0, 1, 1);
-                g.FillRectangle(det, y + x0, -x + y0, 1, 1);
-                g.FillRectangle(det, x + x0, -y + y0, 1, 1);
-                g.FillRectangle(det, -x + x0, -y + y0, 1, 1);
-                g.FillRectangle(det, -y + x0, -x + y0, 1, 1);
-                g.FillRectangle(det, -y + x0, x + y0, 1, 1);
-                g.FillRectangle(det, -x + x0, y + y0, 1, 1);
+                g.FillRectangle(stetec, x + x0, y + y0, 1, 1);
+                g.FillRectangle(stetec, y + x0, x + y0, 1, 1);
+                g.FillRectangle(stetec, y + x0, -x + y0, 1, 1);
+                g.FillRectangle(stetec, x + x0, -y + y0, 1, 1);
+                g.FillRectangle(stetec, -x + x0, -y + y0, 1, 1);
+                g.FillRectangle(stetec, -y + x0, -x + y0, 1, 1);
+                g.FillRectangle(stetec, -y + x0, x + y0, 1, 1);
+                g.FillRectangle(stetec, -x + x0, y + y0, 1, 1);
             }
 
         }
@@ -396,21 +396,21 @@ namespace GrExt
                 vypocet.Add(pts[i]);
             }
             Point[] vypocet2=vypocet.ToArray();
-            float vstup_x, vstup_y;
+            float blendX, blendY;
             float tempX = vypocet2[0].X;
             float tempY = vypocet2[0].Y;
             for (int j = 0; j < (vypocet2.Length ) - 3; j++)
             {
                 for (float k = 0; k <= 1; k += 0.01f)
                 {
-                    vstup_x = ((-0.16666667f) * k * k * k + 0.5f * k * k - 0.5f * k + 0.16666667f) * vypocet2[j].X + (0.5f * k * k * k - k * k + 0.6666667f) * vypocet2[j + 1].X
+                    blendX = ((-0.16666667f) * k * k * k + 0.5f * k * k - 0.5f * k + 0.16666667f) * vypocet2[j].X + (0.5f * k * k * k - k * k + 0.6666667f) * vypocet2[j + 1].X
                         + (-0.5f * k * k * k + 0.5f * k * k + 0.5f * k + 0.16666667f) * vypocet2[j + 2].X + ((0.16666667f) * k * k * k) * vypocet2[j + 3].X;
-                    vstup_y = ((-0.16666667f) * k * k * k + 0.5f * k * k - 0.5f * k + 0.16666667f) * vypocet2[j].Y + (0.5f * k * k * k - k * k + 0.6666667f) * vypocet2[j + 1].Y
+                    blendY = ((-0.16666667f) * k * k * k + 0.5f * k * k - 0.5f * k + 0.16666667f) * vypocet2[j].Y + (0.5f * k * k * k - k * k + 0.6666667f) * vypocet2[j + 1].Y
                         + (-0.5f * k * k * k + 0.5f * k * k + 0.5f * k + 0.16666667f) * vypocet2[j + 2].Y + ((0.16666667f) * k * k * k) * vypocet2[j + 3].Y;
 
-                    g.DrawLine(pero, tempX, tempY, vstup_x, vstup_y);
-                    tempX = vstup_x;
-                    tempY = vstup_y;
+                    g.DrawLine(pero, tempX, tempY, blendX, blendY);
+                    tempX = blendX;
+                    tempY = blendY;
                 }
             }
 

@@ -36,7 +36,7 @@ namespace GrExt
             w = (float)a / (float)b;
             isused = false;
         }
-        #region IComparable[Hrana] Members
+        #region IComparable<Hrana> Members
 
         public int CompareTo(Hrana other)
         {
