@@ -150,7 +150,7 @@ namespace GrExt
 
             int dx = x2 - x1;
             int dy = y2 - y1;
-            float k = (float)dy / (float)dx;
+            float k = (float)dy / dx;
             SolidBrush stetec = new SolidBrush(kol);
             if (dx < 0 && dy <= 0)
             {
@@ -289,7 +289,7 @@ namespace GrExt
         }
         public static void GEKresliKruch(this Graphics g, int x0, int y0, int radius, Color kol)
         {
-            int d, x, y, vi, ni, ne;
+            int d, x, y, vi, ne;
             SolidBrush stetec = new SolidBrush(kol);
 
             d = 5 - 4 * radius;

@@ -28,12 +28,7 @@ namespace GrExt
                 this.y2 = y2;
             }
 
-            int a = x2 - x1;
-
-            int b = y2 - y1;
-
-
-            w = (float)a / (float)b;
+            w = (float)(x2 - x1) / (y2 - y1);
             isused = false;
         }
         #region IComparable<Hrana> Members
