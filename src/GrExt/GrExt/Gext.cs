@@ -403,10 +403,10 @@ namespace GrExt
             {
                 for (float k = 0; k <= 1; k += 0.01f)
                 {
-                    blendX = ((-0.16666667f) * k * k * k + 0.5f * k * k - 0.5f * k + 0.16666667f) * vypocet2[j].X + (0.5f * k * k * k - k * k + 0.6666667f) * vypocet2[j + 1].X
-                        + (-0.5f * k * k * k + 0.5f * k * k + 0.5f * k + 0.16666667f) * vypocet2[j + 2].X + ((0.16666667f) * k * k * k) * vypocet2[j + 3].X;
-                    blendY = ((-0.16666667f) * k * k * k + 0.5f * k * k - 0.5f * k + 0.16666667f) * vypocet2[j].Y + (0.5f * k * k * k - k * k + 0.6666667f) * vypocet2[j + 1].Y
-                        + (-0.5f * k * k * k + 0.5f * k * k + 0.5f * k + 0.16666667f) * vypocet2[j + 2].Y + ((0.16666667f) * k * k * k) * vypocet2[j + 3].Y;
+                    blendX = (-1f / 6 * k * k * k + 0.5f * k * k - 0.5f * k + 1f / 6) * vypocet2[j].X + (0.5f * k * k * k - k * k + 2f / 3) * vypocet2[j + 1].X
+                        + (-0.5f * k * k * k + 0.5f * k * k + 0.5f * k + 1f / 6) * vypocet2[j + 2].X + (1f / 6 * k * k * k) * vypocet2[j + 3].X;
+                    blendY = (-1f / 6 * k * k * k + 0.5f * k * k - 0.5f * k + 1f / 6) * vypocet2[j].Y + (0.5f * k * k * k - k * k + 2f / 3) * vypocet2[j + 1].Y
+                        + (-0.5f * k * k * k + 0.5f * k * k + 0.5f * k + 1f / 6) * vypocet2[j + 2].Y + (1f / 6 * k * k * k) * vypocet2[j + 3].Y;
 
                     g.DrawLine(pero, tempX, tempY, blendX, blendY);
                     tempX = blendX;
