@@ -35,7 +35,6 @@ namespace GrExt
             {
                 #region Skratene hrany
                 List<Hrana> skratene = new List<Hrana>();
-                Hrana[] hrany1;
                 List<Hrana> aktualne = new List<Hrana>();
                 Pen pero = new Pen(kol);
                 Pen peroc = new Pen(Color.Black);
@@ -58,12 +57,11 @@ namespace GrExt
                         }
                     }
                 }
-                hrany1 = skratene.ToArray();
                 #endregion
                 int i, j;
                 for (i = min_y; i < max_y; i++)
                 {
-                    foreach (Hrana jedna in hrany1)
+                    foreach (Hrana jedna in skratene)
                     {
                         if (jedna.y1 >= i && jedna.y2 < i && jedna.isused == false)
                         {
@@ -395,18 +393,17 @@ namespace GrExt
                 }
                 vypocet.Add(pts[i]);
             }
-            Point[] vypocet2=vypocet.ToArray();
             float blendX, blendY;
-            float tempX = vypocet2[0].X;
-            float tempY = vypocet2[0].Y;
-            for (int j = 0; j < (vypocet2.Length ) - 3; j++)
+            float tempX = vypocet[0].X;
+            float tempY = vypocet[0].Y;
+            for (int j = 0; j < vypocet.Count - 3; j++)
             {
                 for (float k = 0; k <= 1; k += 0.01f)
                 {
-                    blendX = (-1f / 6 * k * k * k + 0.5f * k * k - 0.5f * k + 1f / 6) * vypocet2[j].X + (0.5f * k * k * k - k * k + 2f / 3) * vypocet2[j + 1].X
-                        + (-0.5f * k * k * k + 0.5f * k * k + 0.5f * k + 1f / 6) * vypocet2[j + 2].X + (1f / 6 * k * k * k) * vypocet2[j + 3].X;
-                    blendY = (-1f / 6 * k * k * k + 0.5f * k * k - 0.5f * k + 1f / 6) * vypocet2[j].Y + (0.5f * k * k * k - k * k + 2f / 3) * vypocet2[j + 1].Y
-                        + (-0.5f * k * k * k + 0.5f * k * k + 0.5f * k + 1f / 6) * vypocet2[j + 2].Y + (1f / 6 * k * k * k) * vypocet2[j + 3].Y;
+                    blendX = (-1f / 6 * k * k * k + 0.5f * k * k - 0.5f * k + 1f / 6) * vypocet[j].X + (0.5f * k * k * k - k * k + 2f / 3) * vypocet[j + 1].X
+                        + (-0.5f * k * k * k + 0.5f * k * k + 0.5f * k + 1f / 6) * vypocet[j + 2].X + (1f / 6 * k * k * k) * vypocet[j + 3].X;
+                    blendY = (-1f / 6 * k * k * k + 0.5f * k * k - 0.5f * k + 1f / 6) * vypocet[j].Y + (0.5f * k * k * k - k * k + 2f / 3) * vypocet[j + 1].Y
+                        + (-0.5f * k * k * k + 0.5f * k * k + 0.5f * k + 1f / 6) * vypocet[j + 2].Y + (1f / 6 * k * k * k) * vypocet[j + 3].Y;
 
                     g.DrawLine(pero, tempX, tempY, blendX, blendY);
                     tempX = blendX;
